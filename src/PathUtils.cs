@@ -18,8 +18,8 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         {
             // Paths resolve against the calling assembly, not this one.
             Assembly currentAssembly = Assembly.GetCallingAssembly();
-            var uri = new Uri(Path.GetDirectoryName(currentAssembly.CodeBase));
-            string executableFolder = uri.LocalPath;
+            var uri = new Uri(currentAssembly.CodeBase);
+            string executableFolder = Path.GetDirectoryName(uri.LocalPath);
 
             // App_Data is looked up beside the executable folder, one level up: for bin\Tool.exe
             // the result is ..\App_Data\file.

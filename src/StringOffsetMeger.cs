@@ -24,7 +24,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// </summary>
         /// <param name="strArrary"></param>
         /// <returns></returns>
-        public string Meger(string[] strArrary)
+        public string Meger(params string[] strArrary)
         {
             if (strArrary == null||strArrary.Length==0)
             {

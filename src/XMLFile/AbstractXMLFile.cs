@@ -203,7 +203,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools.XMLFile
         /// <param name="name"></param>
         /// <param name="namespaceURI"></param>
         /// <returns></returns>
-        public XmlNode CreateElementNode(string name,string namespaceURI)
+        public XmlNode CreateElementNode(string name,string namespaceURI = null)
         {
             XmlNode xmlNode = _xmlDocument.CreateNode(XmlNodeType.Element, name, namespaceURI);
             return xmlNode;
