@@ -39,8 +39,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         }
 
         /// <summary>
-        /// Validation only blocks closing; the selection itself is reported from FormClosed, so
-        /// Cancel and the window close box report too.
+        /// Validation blocks closing; only a close from here reports the selection from FormClosed.
         /// </summary>
         private void btnConfim_Click(object sender, EventArgs e)
         {
@@ -67,6 +66,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             }
             // Closing here raises FormClosed, which rereads the boxes and passes them to
             // ClosedCallBack.
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 
@@ -91,13 +91,13 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         }
 
         /// <summary>
-        /// Runs on every close path, including Cancel; the callback gets null unless both boxes
-        /// hold a real path, and paths are not rechecked for existence here.
+        /// Runs on every close path; the callback gets null unless the close came from a confirmed,
+        /// checked selection, so Cancel and the window close box report null.
         /// </summary>
         private void ConfigFilesSelectForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             ConfigFileInfo fileInfo = GetSelectFileInfo();
-            if (string.IsNullOrEmpty(fileInfo.File1)||string.IsNullOrEmpty(fileInfo.File2))
+            if (this.DialogResult != DialogResult.OK || string.IsNullOrEmpty(fileInfo.File1)||string.IsNullOrEmpty(fileInfo.File2))
             {
                 fileInfo = null;
             }

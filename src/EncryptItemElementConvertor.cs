@@ -34,9 +34,10 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
 
         /// <summary>
         /// Names are shown upper-cased. With an encryptor, the value must be Base64; bad Base64 or
-        /// a failed decrypt throws. The plain text is stored as "NAME||value", so the prefix is
-        /// dropped: "DB||abc" shows "abc". A single "|" form is also handled. When the text splits
-        /// into anything but exactly two parts, it is shown whole.
+        /// a failed decrypt throws. The plain text is stored as "NAME||value", so everything up to
+        /// the first "||" is dropped: "DB||abc" shows "abc", "DB||" shows "" and "DB||a||b" shows
+        /// "a||b". A single "|" form is also handled; when it splits into anything but exactly two
+        /// parts, it is shown whole.
         /// </summary>
         public GridDataItem Convert(EncryptItemElementInfo encryptItemElementInfo, IConfigEncryptor configEncryptor)
         {
@@ -53,7 +54,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 string orgSetting = Encoding.UTF8.GetString(bytes);
                 if (orgSetting.Contains(@"||"))
                 {
-                    string[] ss = orgSetting.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] ss = orgSetting.Split(new string[] { "||" }, 2, StringSplitOptions.None);
                     if (ss.Length == 2)
                     {
                         orgSetting = ss[1];

@@ -129,8 +129,8 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <summary>
         /// Puts a MergeItemInfor comment before the configuration element for each added or deleted
         /// item. It skips an item whose identical comment text already exists, so the comparison is
-        /// on the exact string. For deleted items, it then removes a comment whose text equals the
-        /// second condition built below.
+        /// on the exact string. For deleted items, it then removes that same Add comment again, so
+        /// a later merge does not add them back.
         /// </summary>
         private void SetItemsComment(UpdateEncryptItemModel updateEncryptItemModel, XMLFileWriter appParameterFileWriter)
         {
@@ -184,7 +184,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 foreach (var item in removeItems)
                 {
                     var itemName = item.Name;
-                    var condition = $"MergeItemInfor Condition=\"/configuration/appParameterSetting/eitems/add[@name='{itemName}']\" ParentNode=\"/configuration/appParameterSetting/items\" OpeType=\"Add\"";
+                    var condition = $"MergeItemInfor Condition=\"/configuration/appParameterSetting/eitems/add[@name='{itemName}']\" ParentNode=\"/configuration/appParameterSetting/eitems\" OpeType=\"Add\"";
                     var commentNode = appParameterFileWriter.FindXmlCommentEqualsIntext(docNode, condition);
                     if (commentNode != null) //已经存在合并说明
                     {
@@ -283,9 +283,8 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         }
 
         /// <summary>
-        /// A child matches when any of its attribute values equals item.Name, ignoring case, not
-        /// only its name attribute. Because only the inner loop breaks, the last matching child is
-        /// returned. Null means none matched.
+        /// A child matches when its name attribute equals item.Name, ignoring case. The first
+        /// matching child is returned, the one the reader joins. Null means none matched.
         /// </summary>
         private XmlNode FindItemNodeInChildNode(XmlNode itemsNode, EncryptItemElementInfo item)
         {
@@ -298,10 +297,10 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 {
                     foreach (XmlAttribute attr in attrs)
                     {
-                        if (string.Equals(attr.Value, item.Name, StringComparison.InvariantCultureIgnoreCase))
+                        if (string.Equals(attr.Name, "name", StringComparison.InvariantCultureIgnoreCase) && string.Equals(attr.Value, item.Name, StringComparison.InvariantCultureIgnoreCase))
                         {
                             result = childNode;
-                            break;
+                            return result;
                         }
                     }
                 }

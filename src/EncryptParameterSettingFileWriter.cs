@@ -277,10 +277,10 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 {
                     foreach (XmlAttribute xmlAttribute in xmlAttributes)
                     {
-                        if (string.Equals(xmlAttribute.Value, item.Name, StringComparison.InvariantCultureIgnoreCase))
+                        if (string.Equals(xmlAttribute.Name, "name", StringComparison.InvariantCultureIgnoreCase) && string.Equals(xmlAttribute.Value, item.Name, StringComparison.InvariantCultureIgnoreCase))
                         {
                             nodeFind = configItemNode;
-                            break;
+                            return nodeFind;
                         }
 
                     }

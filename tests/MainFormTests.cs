@@ -89,7 +89,10 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools.Tests
             writer.ResetItems(Encrypt("k1", "A=1", "B=2"));
             writer.Save();
 
-            using (MainForm form = Loaded(file1, file2))
+            // Cancel after browsing chooses nothing; only a confirmed pair is handed on.
+            Assert.Null(Selected(file1, file2, false));
+            ConfigFileInfo selected = (ConfigFileInfo)Selected(file1, file2, true);
+            using (MainForm form = Loaded(selected.File1, selected.File2))
             {
                 Assert.Equal(new[] { "A=1", "B=2" }, Shown(form));
                 form.txtNewKey.Text = "k2";
@@ -107,6 +110,19 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools.Tests
             MainForm form = new MainForm();
             form.LoadModel(configFile, configFile2);
             return form;
+        }
+
+        private static object Selected(string file1, string file2, bool confirm)
+        {
+            object reported = string.Empty;
+            using (ConfigFilesSelectForm selectForm = new ConfigFilesSelectForm { ClosedCallBack = r => reported = r })
+            {
+                selectForm.Show();
+                selectForm.Controls["txtFile1"].Text = file1;
+                selectForm.Controls["txtFile2"].Text = file2;
+                ((Button)selectForm.Controls[confirm ? "btnConfim" : "btnCancle"]).PerformClick();
+            }
+            return reported;
         }
 
         private static string[] Shown(MainForm form)

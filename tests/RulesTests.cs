@@ -35,13 +35,18 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools.Tests
             reader.Load();
             Assert.Equal(new[] { "A=0123456789abcdefghijklmno=web", "B=0123456789abcde=" }, reader.GetEncryptItems().Select(i => i.Name + "=" + i.Value + "=" + i.TerminalType));
 
+            // A deleted item loses its merge note too, or a merge adds it back.
+            writer.ResetItems(new List<EncryptItemElementInfo> { new EncryptItemElementInfo { Name = "B", Value = "0123456789abcde" } });
+            writer.Save();
+            Assert.All(new[] { file1, file2 }, f => Assert.DoesNotContain("name='A'", File.ReadAllText(f)));
+
             XmlDocument document = new XmlDocument();
             document.Load(file2);
             XmlNode itemB = document.SelectSingleNode("//eitems/add[@name='B']");
             itemB.ParentNode.RemoveChild(itemB);
             document.Save(file2);
             reader.Load();
-            Assert.Equal(new[] { "A" }, reader.GetEncryptItems().Select(i => i.Name));
+            Assert.Empty(reader.GetEncryptItems());
         }
 
         [Fact]
@@ -73,6 +78,10 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools.Tests
             GridDataItem row = convertor.Convert(elements, encryptor)[0];
             Assert.Equal(new[] { "DB", "pw", "web" }, new[] { row.Name, row.Value, row.TerminalType });
             Assert.Equal(elements[0].Value, convertor.Convert(elements, null)[0].Value);
+
+            // Only the name and the first "||" are dropped, also for an empty value.
+            List<GridDataItem> rows = new List<GridDataItem> { new GridDataItem { Name = "E", Value = "" }, new GridDataItem { Name = "P", Value = "a||b" } };
+            Assert.Equal(new[] { "", "a||b" }, convertor.Convert(convertor.Convert(rows, encryptor), encryptor).Select(r => r.Value));
         }
     }
 
