@@ -39,7 +39,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             this.btnFile1Brows = new System.Windows.Forms.Button();
             this.txtFile2 = new System.Windows.Forms.TextBox();
             this.lblFile2 = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnFile2Brows = new System.Windows.Forms.Button();
             this.btnConfim = new System.Windows.Forms.Button();
             this.btnCancle = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -95,15 +95,15 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             this.lblFile2.TabIndex = 1;
             this.lblFile2.Text = "配置文件2";
             // 
-            // button1
+            // btnFile2Brows
             // 
-            this.button1.Location = new System.Drawing.Point(613, 82);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 2;
-            this.button1.Text = "浏览";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnFile2Brows.Location = new System.Drawing.Point(613, 82);
+            this.btnFile2Brows.Name = "btnFile2Brows";
+            this.btnFile2Brows.Size = new System.Drawing.Size(75, 23);
+            this.btnFile2Brows.TabIndex = 2;
+            this.btnFile2Brows.Text = "浏览";
+            this.btnFile2Brows.UseVisualStyleBackColor = true;
+            this.btnFile2Brows.Click += new System.EventHandler(this.btnFile2Brows_Click);
             // 
             // btnConfim
             // 
@@ -132,7 +132,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             this.ClientSize = new System.Drawing.Size(735, 176);
             this.Controls.Add(this.btnCancle);
             this.Controls.Add(this.btnConfim);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnFile2Brows);
             this.Controls.Add(this.btnFile1Brows);
             this.Controls.Add(this.lblFile2);
             this.Controls.Add(this.lblFile1);
@@ -153,7 +153,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         private System.Windows.Forms.Button btnFile1Brows;
         private System.Windows.Forms.TextBox txtFile2;
         private System.Windows.Forms.Label lblFile2;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnFile2Brows;
         private System.Windows.Forms.Button btnConfim;
         private System.Windows.Forms.Button btnCancle;
     }

@@ -80,7 +80,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnFile2Brows_Click(object sender, EventArgs e)
         {
             DialogResult result = this.openFileDialog1.ShowDialog();
             if (result == DialogResult.OK)
