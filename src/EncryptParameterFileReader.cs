@@ -115,14 +115,14 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <summary>
         /// Keeps the order of items1 and drops any item with no partner in items2. Names are
         /// compared with exact case here, unlike the writer's diff. Name, type and terminal come
-        /// from the first file. Offset 3 must match the splitter's offset.
+        /// from the first file. ConstEncryptParameter.Offset is shared with the writer's split.
         /// </summary>
         protected List<EncryptItemElementInfo> Merge(List<EncryptItemElementInfo> items1, List<EncryptItemElementInfo> items2)
         {
             var results = new List<EncryptItemElementInfo>();
             var meger = new StringOffsetMeger()
             {
-                Offset = 3
+                Offset = ConstEncryptParameter.Offset
             };
             foreach (var item in items1)
             {

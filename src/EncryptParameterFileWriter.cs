@@ -366,8 +366,8 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
 
         /// <summary>
         /// Always returns iCount lists, all empty when items is null. Each item is cloned once per
-        /// piece, and list n keeps the input order. Offset 3 must match the StringOffsetMeger
-        /// offset used when reading, or joined values come out wrong.
+        /// piece, and list n keeps the input order. ConstEncryptParameter.Offset is shared with the
+        /// StringOffsetMeger used when reading, or joined values come out wrong.
         /// </summary>
         private List<List<EncryptItemElementInfo>> Split(List<EncryptItemElementInfo> items, int iCount = 2)
         {
@@ -383,7 +383,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             }
             var spliter = new StringOffsetSpliter()
             {
-                Offset = 3,
+                Offset = ConstEncryptParameter.Offset,
                 SplitMinLength = 10
             };
             foreach (var item in items)
