@@ -20,9 +20,9 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             // The encrypted key is split at half its length: for 9 characters the common file gets
             // 4 and the parameter files get 5, and loading concatenates them in that order.
             string val = ConfigEncryptorUtills.Encrypt(keyValue);
-            EncryptParameterFileReader newFile = new EncryptParameterFileReader(configFile,configFile2);
-            newFile.Load();
-            string perKey = newFile.GetPerKey();
+            EncryptParameterFileReader fileReader = new EncryptParameterFileReader(configFile,configFile2);
+            fileReader.Load();
+            string perKey = fileReader.GetPerKey();
             string file1key = val.Substring(0, val.Length / 2);
             string file2key = val.Substring(val.Length / 2);
 
@@ -77,10 +77,10 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 xmlWriter.Save();
             }
 
-            EncryptParameterFileWriter file = new EncryptParameterFileWriter(configFile,configFile2);
-            file.Load();
-            file.SetKey(file2key);
-            file.Save();
+            EncryptParameterFileWriter fileWriter = new EncryptParameterFileWriter(configFile,configFile2);
+            fileWriter.Load();
+            fileWriter.SetKey(file2key);
+            fileWriter.Save();
         }
 
         /// <summary>
@@ -91,12 +91,12 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <returns></returns>
         public static string Loadkey(string configFile,string configFile2,string strCommonSecretKey)
         {
-            EncryptParameterFileReader newFile = new EncryptParameterFileReader(configFile,configFile2);
-            newFile.Load();
+            EncryptParameterFileReader fileReader = new EncryptParameterFileReader(configFile,configFile2);
+            fileReader.Load();
             string commonXmlFile = GetCommonXmlFile();
             XMLFileReader xmlReader = new XMLFileReader(commonXmlFile);
             xmlReader.Load();
-            string perKey = newFile.GetPerKey();
+            string perKey = fileReader.GetPerKey();
             // A caller-supplied entry name overrides the one stored in the parameter files.
             if(!string.IsNullOrEmpty(strCommonSecretKey))
             {
@@ -111,7 +111,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 commonKey = xmlReader.GetValue(string.Format("/configuration/appSettings/add[@key='{0}']", perKey),"value");
             }
 
-            string key = newFile.GetKey();
+            string key = fileReader.GetKey();
             // If either half is missing, the SecretKey app setting is decrypted instead; with no
             // setting the result is an empty string.
             if(string.IsNullOrEmpty(commonKey)|| string.IsNullOrEmpty(key))
@@ -142,11 +142,11 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <returns></returns>
         public static string Loadkey(string configFile, string strCommonSecretKey)
         {
-            EncryptParameterSettingFileReader newFile = new EncryptParameterSettingFileReader(configFile);
-            newFile.Load();
+            EncryptParameterSettingFileReader fileReader = new EncryptParameterSettingFileReader(configFile);
+            fileReader.Load();
             CommonFileReader commonReader = new CommonFileReader();
             commonReader.Load();
-            string perKey = newFile.GetPerKey();
+            string perKey = fileReader.GetPerKey();
             if (!string.IsNullOrEmpty(strCommonSecretKey))
             {
                 perKey = strCommonSecretKey;
@@ -157,7 +157,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 commonKey = commonReader.GetKey(perKey);
             }
 
-            string key = newFile.GetKey();
+            string key = fileReader.GetKey();
             if (string.IsNullOrEmpty(commonKey) || string.IsNullOrEmpty(key))
             {
                 string secretKey = System.Configuration.ConfigurationManager.AppSettings.Get("SecretKey");

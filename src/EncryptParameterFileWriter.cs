@@ -103,9 +103,9 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// </summary>
         public void ResetItems(List<EncryptItemElementInfo> items)
         {
-            var is2 = Split(items);
-            ResetItems(is2[0], EAppParameterFileWriter);
-            ResetItems(is2[1], FAppParameterFileWriter);
+            var splitItems = Split(items);
+            ResetItems(splitItems[0], EAppParameterFileWriter);
+            ResetItems(splitItems[1], FAppParameterFileWriter);
         }
         public bool Save()
         {
@@ -318,9 +318,9 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         {
             var result = new UpdateEncryptItemModel();
 
-            var iAOld = new List<EncryptItemElementInfo>();
-            var dOld = new List<EncryptItemElementInfo>();
-            var updateOld = new List<EncryptItemElementInfo>();
+            var addItems = new List<EncryptItemElementInfo>();
+            var delItems = new List<EncryptItemElementInfo>();
+            var updateItems = new List<EncryptItemElementInfo>();
             foreach (var item in items)
             {
                 var exists = false;
@@ -334,11 +334,11 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 }
                 if (!exists)
                 {
-                    iAOld.Add(item);
+                    addItems.Add(item);
                 }
                 else
                 {
-                    updateOld.Add(item);
+                    updateItems.Add(item);
                 }
             }
 
@@ -355,12 +355,12 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 }
                 if (!exists)
                 {
-                    dOld.Add(old);
+                    delItems.Add(old);
                 }
             }
-            result.AddItems = iAOld;
-            result.DelItems = dOld;
-            result.UpdateItems = updateOld;
+            result.AddItems = addItems;
+            result.DelItems = delItems;
+            result.UpdateItems = updateItems;
             return result;
         }
 

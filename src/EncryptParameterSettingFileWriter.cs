@@ -240,13 +240,13 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                     // is never written.
                     XmlNode element = _xmlDocument.CreateNode(XmlNodeType.Element, "add", null);
 
-                    XmlAttribute classAttribute = _xmlDocument.CreateAttribute("name");
-                    classAttribute.Value = newItem.Name;
-                    element.Attributes.Append(classAttribute);
-
-                    XmlAttribute nameAttribute = _xmlDocument.CreateAttribute("value");
-                    nameAttribute.Value = newItem.Value;
+                    XmlAttribute nameAttribute = _xmlDocument.CreateAttribute("name");
+                    nameAttribute.Value = newItem.Name;
                     element.Attributes.Append(nameAttribute);
+
+                    XmlAttribute valueAttribute = _xmlDocument.CreateAttribute("value");
+                    valueAttribute.Value = newItem.Value;
+                    element.Attributes.Append(valueAttribute);
 
                     if (!string.IsNullOrEmpty(newItem.TerminalType))
                     {

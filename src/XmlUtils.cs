@@ -15,16 +15,16 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <returns></returns>
         public static XmlDocument LoadSecureXmlDocByFile(string fileName)
         {
-            XmlDocument vd = null;
+            XmlDocument xmlDocument = null;
             // No DTD and no resolver, so the file cannot pull in external entities or other files;
             // a DTD in the file makes Load throw.
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver= null }; // 禁止分析脚本
             using (XmlReader reader = XmlReader.Create(fileName, settings))
             {
-                vd = new XmlDocument();
-                vd.Load(reader);
+                xmlDocument = new XmlDocument();
+                xmlDocument.Load(reader);
             }
-            return vd;
+            return xmlDocument;
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <returns></returns>
         public static XmlDocument CreateXmlDocument(string xml)
         {
-            XmlDocument vd = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }; // 禁止分析脚本
             // The outer XmlTextReader and the wrapping reader both have DTDs prohibited and no
             // resolver, so neither layer resolves external content.
@@ -48,12 +48,12 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
 
                     using (XmlReader reader2 = XmlReader.Create(reader, settings))
                     {
-                        vd = new XmlDocument();
-                        vd.Load(reader2);
+                        xmlDocument = new XmlDocument();
+                        xmlDocument.Load(reader2);
                     }
                 }
             }
-            return vd;
+            return xmlDocument;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools.Model
             {
                 return new Tuple<bool, string>(false, string.Empty) ;
             }
-            bool isSucess = false;
+            bool isRepeated = false;
             string checkStr = string.Empty;
 
             int iCount = dataItems.Count();
@@ -35,18 +35,18 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools.Model
                     if (string.Equals(item1.Name, item2.Name))
                     {
                         checkStr = item1.Name;
-                        isSucess = true;
+                        isRepeated = true;
                         // The inner break only leaves the j loop; the flag check below is needed
                         // to stop the outer loop.
                         break;
                     }
                 }
-                if (isSucess)
+                if (isRepeated)
                 {
                     break;
                 }
             }
-            return new Tuple<bool, string>( isSucess, checkStr);
+            return new Tuple<bool, string>( isRepeated, checkStr);
         }
     }
 }
