@@ -119,8 +119,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 string secretKey = System.Configuration.ConfigurationManager.AppSettings.Get("SecretKey");
                 if (!string.IsNullOrEmpty(secretKey))
                 {
-                    string realKey2 = ConfigEncryptorUtills.Decrypt(secretKey);
-                    return realKey2;
+                    return ConfigEncryptorUtills.Decrypt(secretKey);
                 }
                 else
                 {
@@ -163,8 +162,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 string secretKey = System.Configuration.ConfigurationManager.AppSettings.Get("SecretKey");
                 if (!string.IsNullOrEmpty(secretKey))
                 {
-                    string realKey2 = ConfigEncryptorUtills.Decrypt(secretKey);
-                    return realKey2;
+                    return ConfigEncryptorUtills.Decrypt(secretKey);
                 }
                 else
                 {

@@ -288,7 +288,6 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// </summary>
         private XmlNode FindItemNodeInChildNode(XmlNode itemsNode, EncryptItemElementInfo item)
         {
-            XmlNode result = null;
             var childNodes = itemsNode.ChildNodes;
             foreach (XmlNode childNode in childNodes)
             {
@@ -299,13 +298,12 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                     {
                         if (string.Equals(attr.Name, "name", StringComparison.InvariantCultureIgnoreCase) && string.Equals(attr.Value, item.Name, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            result = childNode;
-                            return result;
+                            return childNode;
                         }
                     }
                 }
             }
-            return result;
+            return null;
         }
 
         /// <summary>

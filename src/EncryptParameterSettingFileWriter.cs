@@ -180,8 +180,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             {
                 foreach (EncryptItemElementInfo item in updateItems)
                 {
-                    EncryptItemElementInfo newItem = item;
-                    XmlNode element = this.FindItemNodeInChildNode(itemsNode, newItem);
+                    XmlNode element = this.FindItemNodeInChildNode(itemsNode, item);
                     if (element == null)
                         continue;
                     if(element.Attributes == null)
@@ -193,11 +192,11 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                     {
                         if (string.Equals(xmlattr.Name, "value", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            xmlattr.Value = newItem.Value;
+                            xmlattr.Value = item.Value;
                         }
                         else if (string.Equals(xmlattr.Name, "terminalType", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            xmlattr.Value = newItem.TerminalType;
+                            xmlattr.Value = item.TerminalType;
                         }
 
                     }
@@ -213,8 +212,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 List<XmlNode> needRmoveElements = new List<XmlNode>();
                 foreach (EncryptItemElementInfo item in delItems)
                 {
-                    EncryptItemElementInfo newItem = item;
-                    XmlNode element = this.FindItemNodeInChildNode(itemsNode, newItem);
+                    XmlNode element = this.FindItemNodeInChildNode(itemsNode, item);
                     if (element == null)
                         continue;
                     if (!needRmoveElements.Contains(element))
@@ -235,23 +233,22 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             {
                 foreach (EncryptItemElementInfo item in addItems)
                 {
-                    EncryptItemElementInfo newItem = item;
                     // New elements get name, value and, only when set, terminalType; encryptType
                     // is never written.
                     XmlNode element = _xmlDocument.CreateNode(XmlNodeType.Element, "add", null);
 
                     XmlAttribute nameAttribute = _xmlDocument.CreateAttribute("name");
-                    nameAttribute.Value = newItem.Name;
+                    nameAttribute.Value = item.Name;
                     element.Attributes.Append(nameAttribute);
 
                     XmlAttribute valueAttribute = _xmlDocument.CreateAttribute("value");
-                    valueAttribute.Value = newItem.Value;
+                    valueAttribute.Value = item.Value;
                     element.Attributes.Append(valueAttribute);
 
-                    if (!string.IsNullOrEmpty(newItem.TerminalType))
+                    if (!string.IsNullOrEmpty(item.TerminalType))
                     {
                         XmlAttribute terminalTypeAttribute = _xmlDocument.CreateAttribute("terminalType");
-                        terminalTypeAttribute.Value = newItem.TerminalType;
+                        terminalTypeAttribute.Value = item.TerminalType;
                         element.Attributes.Append(terminalTypeAttribute);
                     }
                     itemsNode.AppendChild(element);
@@ -268,7 +265,6 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <returns></returns>
         private XmlNode FindItemNodeInChildNode(XmlNode itemsNode, EncryptItemElementInfo item)
         {
-            XmlNode nodeFind = null;
             XmlNodeList configItemList = itemsNode.ChildNodes;
             foreach (XmlNode configItemNode in configItemList)
             {
@@ -279,14 +275,13 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                     {
                         if (string.Equals(xmlAttribute.Name, "name", StringComparison.InvariantCultureIgnoreCase) && string.Equals(xmlAttribute.Value, item.Name, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            nodeFind = configItemNode;
-                            return nodeFind;
+                            return configItemNode;
                         }
 
                     }
                 }
             }
-            return nodeFind;
+            return null;
         }
 
         /// <summary>
@@ -301,13 +296,11 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             List<EncryptItemElementInfo> delItems = new List<EncryptItemElementInfo>();
             List<EncryptItemElementInfo> addItems = new List<EncryptItemElementInfo>();
             List<EncryptItemElementInfo> updateItems = new List<EncryptItemElementInfo>();
-            foreach (var item in items)
+            foreach (var newItem in items)
             {
-                var newItem = item;
                 bool isHved = false;
-                foreach (var item2 in oldItems)
+                foreach (var oldItem in oldItems)
                 {
-                    var oldItem = item2;
                     if (string.Equals(oldItem.Name, newItem.Name, StringComparison.InvariantCultureIgnoreCase))
                     {
                         isHved = true;
@@ -325,13 +318,11 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             }
 
 
-            foreach (var item2 in oldItems)
+            foreach (var oldItem in oldItems)
             {
-                var oldItem = item2;
                 bool isHved = false;
-                foreach (var item in items)
+                foreach (var newItem in items)
                 {
-                    var newItem = item;
                     if (string.Equals(oldItem.Name, newItem.Name, StringComparison.InvariantCultureIgnoreCase))
                     {
                         isHved = true;

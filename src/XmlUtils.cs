@@ -34,7 +34,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
         /// <returns></returns>
         public static XmlDocument CreateXmlDocument(string xml)
         {
-            XmlDocument xmlDocument = new XmlDocument();
+            XmlDocument xmlDocument = null;
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }; // 禁止分析脚本
             // The outer XmlTextReader and the wrapping reader both have DTDs prohibited and no
             // resolver, so neither layer resolves external content.
