@@ -298,16 +298,16 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
             List<EncryptItemElementInfo> updateItems = new List<EncryptItemElementInfo>();
             foreach (var newItem in items)
             {
-                bool isHved = false;
+                bool exists = false;
                 foreach (var oldItem in oldItems)
                 {
                     if (string.Equals(oldItem.Name, newItem.Name, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        isHved = true;
+                        exists = true;
                         break;
                     }
                 }
-                if (!isHved)
+                if (!exists)
                 {
                     addItems.Add(newItem);
                 }
@@ -320,16 +320,16 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
 
             foreach (var oldItem in oldItems)
             {
-                bool isHved = false;
+                bool exists = false;
                 foreach (var newItem in items)
                 {
                     if (string.Equals(oldItem.Name, newItem.Name, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        isHved = true;
+                        exists = true;
                         break;
                     }
                 }
-                if (!isHved)
+                if (!exists)
                 {
                     delItems.Add(oldItem);
                 }

@@ -62,7 +62,7 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 str1 =$"{str.Substring(offset, len - offset)}{ str.Substring(0, offset)}";
             }
 
-            bool isSucces = false;
+            bool isRestTaken = false;
             for(int i=0;i<iCount;++i)
             {
                 string str2 = string.Empty;
@@ -75,9 +75,9 @@ namespace Kingdee.BOS.EncryptConfiguration.Tools
                 }
                 else
                 {
-                    if (!isSucces)
+                    if (!isRestTaken)
                     {
-                        isSucces = true;
+                        isRestTaken = true;
                        str2= str1.Substring(i * splitLength, str1.Length - (i * splitLength));
                     }
                     
